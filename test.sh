@@ -9,8 +9,7 @@ run() { dotnet stubs/handler/collectHandler.dll "$@"; }
 check rewrite "$(run 'x://a?u=1&s=liveserver%7Cold&chatS=2')" \
     'client_real.exe x://a?u=1&s=server%7Chttp%3A%2F%2F127.0.0.1%3A9000%2Fliveserver&chatS=2'
 check copy "$(test -x stubs/Client/client_real.exe && echo yes)" yes
-check unchanged "$(run 'x://b?q=1')" 'client_real.exe x://b?q=1'
-check one-argument "$(run 'x://b?q="1 2')" 'client_real.exe x://b?q="1 2'
+check unchanged "$(run 'x://b?q="1 2')" 'client_real.exe x://b?q="1 2'
 run; check no-argument $? 1
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]
