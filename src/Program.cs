@@ -24,20 +24,20 @@ namespace collectHandler
             {
                 Environment.Exit(1);
             }
-            var combineString = args[0];
+            var link = args[0];
             // The greedy first group ends at the last %7C before &chatS.
-            var match = Regex.Match(combineString, "&s=(.*)%7C(.*)&chatS", RegexOptions.IgnoreCase);
+            var match = Regex.Match(link, "&s=(.*)%7C(.*)&chatS", RegexOptions.IgnoreCase);
             if (match.Success)
             {
                 var urlValue = match.Groups[1].Value.Trim();
                 var newReplace = String.Format("{0}%7C{1}", urlValue.Replace("live", ""), "http%3A%2F%2F127.0.0.1%3A9000%2F" + urlValue);
-                combineString = combineString.Replace(match.Groups[0].Value, String.Format("&s={0}&chatS", newReplace));
+                link = link.Replace(match.Groups[0].Value, String.Format("&s={0}&chatS", newReplace));
             }
             if(!File.Exists(String.Format("{0}/Client/client_real.exe", ClientDirectory)))
             {
                 File.Copy(String.Format("{0}/client_real.exe", ClientDirectory), String.Format("{0}/Client/client_real.exe", ClientDirectory));
             }
-            Process.Start(String.Format("{0}/Client/{1}", ClientDirectory, "client_real.exe"), new[] { combineString });
+            Process.Start(String.Format("{0}/Client/{1}", ClientDirectory, "client_real.exe"), new[] { link });
         }
     }
 }
