@@ -37,7 +37,7 @@ namespace collectHandler
             {
                 File.Copy(String.Format("{0}/client_real.exe", ClientDirectory), String.Format("{0}/Client/client_real.exe", ClientDirectory));
             }
-            Process.Start(String.Format("{0}/Client/{1}", ClientDirectory, "client_real.exe"), new[] { link });
+            Process.Start(String.Format("{0}/Client/client_real.exe", ClientDirectory), new[] { link });
         }
     }
 }
